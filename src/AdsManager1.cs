@@ -28,12 +28,12 @@ public class AdsManager1 : MonoBehaviour
 
 	void Awake()
 	{
-			// A second copy destroys itself, but the rest of Awake still runs on it this frame and
-			// creates ad objects and subscriptions again.
+			// A second copy destroys itself and stops there, so no ads or subscriptions are doubled.
 			if (Instance != null)
 			{
 				
 				Destroy(gameObject);
+				return;
 			}
 			else
 			{
@@ -42,10 +42,14 @@ public class AdsManager1 : MonoBehaviour
 			
 			DontDestroyOnLoad(gameObject);
 			
+			bannerView = new BannerView(BannerId, AdSize.Banner, AdPosition.Bottom);
+			bannerView.LoadAd(createAdRequest());
 			
-			// The interstitial must exist before LoadVideo, which subscribes to its events and
-			// starts the first load.
+			// The interstitial must exist before LoadVideo, which starts the first load. Its
+			// handlers are subscribed once, here.
 			interstitial = new InterstitialAd(InterstitialId);
+			interstitial.OnAdFailedToLoad += HandleInterStialFailedToLoad;
+			interstitial.OnAdClosed += HandleInterStialAdClosed;
 			LoadVideo();
 
 			RequestRewardBasedVideo();
@@ -173,14 +177,10 @@ public class AdsManager1 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Called again after every close or failed load, and each call adds the two handlers once
-	/// more, so the handler count grows by one per reload.
+	/// Called again after every close or failed load; it only loads.
 	/// </summary>
 	public void LoadVideo()
 	{
-		interstitial.OnAdFailedToLoad += HandleInterStialFailedToLoad;
-		interstitial.OnAdClosed += HandleInterStialAdClosed;
-		
 		// Create an empty ad request.
 		var request2 = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.

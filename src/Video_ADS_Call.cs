@@ -54,6 +54,7 @@ public class Video_ADS_Call : MonoBehaviour {
 		// The reward kind is stored before the ad is shown so the handler knows which reward to
 		// grant.
 		PlayerPrefs.SetFloat("WATCH_VIDEO_CALL", 1);
+		PlayerPrefs.SetFloat("VIDEO_COMPLETE_CHECK", 1);
         AdManager.ShowRewardedAd();
         
     }
@@ -61,12 +62,14 @@ public class Video_ADS_Call : MonoBehaviour {
 	public void Video_To_Countinue_Level()
 	{
 		PlayerPrefs.SetFloat("WATCH_VIDEO_CALL", 2);
+		PlayerPrefs.SetFloat("VIDEO_COMPLETE_CHECK", 1);
         AdManager.ShowRewardedAd();
     }
 
 	public void Video_To_DoubleCash()
 	{
 		PlayerPrefs.SetFloat("WATCH_VIDEO_CALL", 3);
+		PlayerPrefs.SetFloat("VIDEO_COMPLETE_CHECK", 1);
         AdManager.ShowRewardedAd();
     }
 

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh engine and empty PlayerPrefs, in the menu that the start opens,
+/// and drives the game as a player does, through the start's commands.
+/// </summary>
+public abstract class GameTest
+{
+	readonly StringWriter said = new StringWriter();
+	protected readonly StringWriter Log = new StringWriter();
+
+	protected GameTest()
+	{
+		Engine.Reset();
+		Console.SetOut(said);
+		Console.SetError(Log);
+		Player.Start();
+	}
+
+	protected static void Do(params string[] commands)
+	{
+		foreach (string command in commands)
+			Player.Do(command);
+	}
+
+	/// <summary>
+	/// What the player saw or heard outside the screen since the last call.
+	/// </summary>
+	protected string Said()
+	{
+		string text = said.ToString();
+		said.GetStringBuilder().Clear();
+		return text;
+	}
+
+	protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+	protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+
+	protected static void Play(int level) { Do("tap Main Camera BT_Level_" + level, "wait 2.1"); }
+
+	/// <summary>
+	/// All four wheels into the bay, then the five-second count and the complete panel.
+	/// </summary>
+	protected static void Park()
+	{
+		Do("enter Parking_Bay FL_WHEEL", "enter Parking_Bay FR_WHEEL", "enter Parking_Bay RL_WHEEL", "enter Parking_Bay RR_WHEEL", "wait 5.2");
+	}
+}
