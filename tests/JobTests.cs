@@ -80,7 +80,9 @@ public class JobTests : GameTest
 		Assert.Equal("Loading", SceneManager.ActiveScene);
 		Do("wait 0.1");
 		Assert.Equal("PlayArea_Final", SceneManager.ActiveScene);
-		Assert.Contains("banner ad hidden", Said());
+		string said = Said();
+		Assert.Contains("banner ad hidden", said);
+		Assert.EndsWith("sound PlayArea_Music plays\n", said);
 		PlayerPrefs.SetInt("CHK_HOME", 1);
 		Do("tap RCCCanvas BT_Restart", "wait 2.1");
 		Assert.Equal("Splash", SceneManager.ActiveScene);
