@@ -68,7 +68,7 @@ public static class Player
 	static void Act(string verb, string name, string last)
 	{
 		GameObject target = GameObject.Find(name);
-		Collider other = UnityEngine.Object.FindObjectsOfType<Collider>().FirstOrDefault(c => c.gameObject.CompareTag(last));
+		Collider other = verb == "tap" ? null : UnityEngine.Object.FindObjectsOfType<Collider>().FirstOrDefault(c => c.gameObject.CompareTag(last));
 		if (!target)
 			Console.WriteLine("no object named " + name);
 		else if (verb == "tap" && !target.SendMessage(last))

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Sound_Manager : MonoBehaviour {
 
-	public static Sound_Manager Instance;
+	static Sound_Manager Instance;
 
 	public AudioSource BG_Sound;
 	public AudioSource Playarea_BG;
