@@ -42,6 +42,8 @@ public abstract class GameTest
 
 	protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
+	protected static int Count(string text, string part) { return text.Split(part).Length - 1; }
+
 	protected static void Play(int level) { Do("tap Main Camera BT_Level_" + level, "wait 2.1"); }
 
 	/// <summary>

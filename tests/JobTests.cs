@@ -336,6 +336,4 @@ public class JobTests : GameTest
 		Do("hit Ball_Trigger CAR_BODY");
 		Assert.False(Get<Rigidbody>("Ball_1").isKinematic);
 	}
-
-	static int Count(string text, string part) { return text.Split(part).Length - 1; }
 }

@@ -113,9 +113,9 @@ public class RuleTests : GameTest
 		AdsManager1.Instance.rewardId = string.Empty;
 		Do("tap AdsManager RequestRewardBasedVideo");
 		Assert.Equal(1, Pref("notLoad"));
-		Assert.Equal(3, Log.ToString().Split("Relaoding Video...").Length - 1);
+		Assert.Equal(3, Count(Log.ToString(), "Relaoding Video..."));
 		Do("tap AdsManager RequestRewardBasedVideo");
-		Assert.Equal(4, Log.ToString().Split("Relaoding Video...").Length - 1);
+		Assert.Equal(4, Count(Log.ToString(), "Relaoding Video..."));
 		Assert.False(AdsManager1.Instance.isRewardAdLoad());
 	}
 }

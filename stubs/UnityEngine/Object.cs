@@ -130,11 +130,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get { return position; } set { position = value; } }
 
-		public Vector3 localEulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
-		}
+		public Vector3 localEulerAngles { get { return rotation.eulerAngles; } }
 
 		public void Rotate(float x, float y, float z)
 		{
