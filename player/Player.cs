@@ -69,8 +69,11 @@ public static class Player
 	{
 		GameObject target = GameObject.Find(name);
 		Collider other = verb == "tap" ? null : UnityEngine.Object.FindObjectsOfType<Collider>().FirstOrDefault(c => c.gameObject.CompareTag(last));
+		GameObject button = verb == "tap" && Scenes.PressedThrough.ContainsKey(last) ? GameObject.Find(Scenes.PressedThrough[last]) : null;
 		if (!target)
 			Console.WriteLine("no object named " + name);
+		else if (button && !button.GetComponent<Button>().interactable)
+			Console.WriteLine(button.name + " is off");
 		else if (verb == "tap" && !target.SendMessage(last))
 			Console.WriteLine(name + " has no " + last);
 		else if (verb != "tap" && !other)
@@ -86,7 +89,8 @@ public static class Player
 	}
 
 	/// <summary>
-	/// The scene's name and sky, then each live object with what its UI parts show.
+	/// The scene's name and sky, then each live object with what its UI parts show, where it stands
+	/// and turns, whether its body is frozen, and the car's engine torque, top speed and brake.
 	/// </summary>
 	static void Show()
 	{
@@ -100,13 +104,28 @@ public static class Player
 			Image image = g.GetComponent<Image>();
 			Slider slider = g.GetComponent<Slider>();
 			RawImage raw = g.GetComponent<RawImage>();
+			Rigidbody body = g.GetComponent<Rigidbody>();
+			RCC_CarControllerV3 car = g.GetComponent<RCC_CarControllerV3>();
 			if (canvas) parts += canvas.enabled ? " open" : " closed";
 			if (text) parts += " \"" + text.text + "\"";
 			if (button) parts += button.interactable ? " on" : " off";
 			if (image) parts += " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
 			if (slider) parts += " value " + slider.value;
 			if (raw && raw.texture) parts += " " + raw.texture.name;
+			parts += Place(" at ", g.transform.position) + Place(" turned ", g.transform.rotation.eulerAngles);
+			if (body && body.isKinematic) parts += " frozen";
+			if (car) parts += " engineTorque " + car.engineTorque + " maxspeed " + car.maxspeed + " brake " + car.brake;
 			Console.WriteLine(g.name + parts);
 		}
+	}
+
+	/// <summary>
+	/// The label and the vector, or nothing where the vector is zero.
+	/// </summary>
+	static string Place(string label, Vector3 v)
+	{
+		if (v.x == 0 && v.y == 0 && v.z == 0)
+			return string.Empty;
+		return label + "(" + string.Join(", ", new[] { v.x, v.y, v.z }.Select(f => f.ToString("0.##", CultureInfo.InvariantCulture))) + ")";
 	}
 }

@@ -1,6 +1,7 @@
 // The scenes that the scripts load, built as the engine would build them from its scene files:
 // the objects that the scripts look up by name, every public field that they use, and the
 // starting state that they expect. Art and sound are blank placeholders with names only.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,11 +9,32 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
+	/// <summary>
+	/// The button that each of these methods is pressed through, by method name, as a scene file
+	/// joins a button to the method that it calls.
+	/// </summary>
+	public static readonly Dictionary<string, string> PressedThrough = new Dictionary<string, string>();
+
 	public static void Register()
 	{
 		SceneManager.Builders["Splash"] = Splash;
 		SceneManager.Builders["Loading"] = Loading;
 		SceneManager.Builders["PlayArea_Final"] = PlayArea_Final;
+		for (int i = 1; i <= 10; i++)
+			Through("LVL_BTN_" + i, "BT_Level_" + i);
+		Through("Upgrade_BT_1", "BT_Upgrade_Engine");
+		Through("Upgrade_BT_2", "BT_Upgrade_Speed");
+		Through("Upgrade_BT_3", "BT_Upgrade_Brake");
+		Through("FreeCoin_BT", "BT_FreeCoin");
+		Through("Pause_BT", "BT_Pause");
+		Through("WatchVideo_BT", "Video_To_Countinue_Level", "Watch_Video_Continue_Car");
+		Through("DoubleCash_BT", "Video_To_DoubleCash", "BT_DoubleCash");
+	}
+
+	static void Through(string button, params string[] methods)
+	{
+		foreach (string method in methods)
+			PressedThrough[method] = button;
 	}
 
 	static GameObject Make(string name, bool active = true, string tag = "Untagged", float z = 0f)

@@ -34,9 +34,9 @@ public class LVL_Complete_CHK : MonoBehaviour {
         else if (FL == 0 || FR == 0 || RL == 0 || RR == 0)
         {
             counter = 6;
-            // StopCoroutine with a fresh enumerator does not stop the running chain. That chain
-            // halts itself on its next tick because counter is back at 6.
-            StopCoroutine(LVL_COMP());
+            // A wheel is out, so the running chain stops here and a wheel coming back starts a
+            // fresh count.
+            StopAllCoroutines();
         }
 	}
 
@@ -112,28 +112,28 @@ public class LVL_Complete_CHK : MonoBehaviour {
         {
             FL = 0;
             counter = 6;
-            StopCoroutine(LVL_COMP());
+            StopAllCoroutines();
         }
 
         if (other.gameObject.CompareTag("FR_WHEEL"))
         {
             FR = 0;
             counter = 6;
-            StopCoroutine(LVL_COMP());
+            StopAllCoroutines();
         }
 
         if (other.gameObject.CompareTag("RL_WHEEL"))
         {
             RL = 0;
             counter = 6;
-            StopCoroutine(LVL_COMP());
+            StopAllCoroutines();
         }
 
         if (other.gameObject.CompareTag("RR_WHEEL"))
         {
             RR = 0;
             counter = 6;
-            StopCoroutine(LVL_COMP());
+            StopAllCoroutines();
         }
     }
 

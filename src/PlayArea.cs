@@ -115,7 +115,7 @@ public class PlayArea : MonoBehaviour {
         {
             timeLeft -= Time.deltaTime;
             minutes = Mathf.Floor(timeLeft / 60);
-            seconds = timeLeft % 60;
+            seconds = Mathf.Floor(timeLeft % 60);
 
             timeCount += Time.deltaTime;
             C_minutes = Mathf.Floor(timeCount / 60);

@@ -44,7 +44,26 @@ public abstract class GameTest
 
 	protected static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
-	protected static void Play(int level) { Do("tap Main Camera BT_Level_" + level, "wait 2.1"); }
+	/// <summary>
+	/// As for a player who has finished the levels before it: the menu opens again with the level
+	/// button on.
+	/// </summary>
+	protected static void Unlock(int level)
+	{
+		PlayerPrefs.SetInt("LVL_COMPLETED", level);
+		Engine.Open("Splash");
+		Do("wait 0.02");
+	}
+
+	/// <summary>
+	/// The level from the menu, unlocked first where it is locked.
+	/// </summary>
+	protected static void Play(int level)
+	{
+		if (level > Pref("LVL_COMPLETED"))
+			Unlock(level);
+		Do("tap Main Camera BT_Level_" + level, "wait 2.1");
+	}
 
 	/// <summary>
 	/// All four wheels into the bay, then the five-second count and the complete panel.

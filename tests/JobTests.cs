@@ -71,6 +71,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void LevelButtonLoadsTheLevelThroughLoading()
 	{
+		Unlock(3);
 		Said();
 		Do("tap Main Camera BT_Level_3");
 		Assert.Equal(3, Pref("LVL_NO"));
@@ -105,7 +106,7 @@ public class JobTests : GameTest
 		Assert.Equal("3", Get<Text>("CarReset_TXT").text);
 		Do("wait 10");
 		Assert.InRange(PlayArea.timeLeft, 409.8f, 410f);
-		Assert.Equal("TIME  -  06:50", Get<Text>("Time_TXT").text);
+		Assert.Equal("TIME  -  06:49", Get<Text>("Time_TXT").text);
 	}
 
 	[Fact]

@@ -24,6 +24,10 @@ public class RuleTests : GameTest
 		Assert.NotNull(GameObject.Find("Lock_Obj_4"));
 		Assert.Null(GameObject.Find("SelectedLvl_Obj_1"));
 		Assert.NotNull(GameObject.Find("SelectedLvl_Obj_2"));
+		Said();
+		Do("tap Main Camera BT_Level_4");
+		Assert.Equal("LVL_BTN_4 is off\n", Said());
+		Assert.Equal(new[] { "Splash", "2" }, new[] { SceneManager.ActiveScene, "" + Pref("LVL_NO") });
 	}
 
 	[Fact]
@@ -36,8 +40,13 @@ public class RuleTests : GameTest
 		Assert.Equal(6f, LVL_Complete_CHK.counter);
 		Assert.Null(GameObject.Find("Complete_Obj_Bar"));
 		Assert.False(Get<Canvas>("LVL_Complete_Can").enabled);
-		Do("enter Parking_Bay RL_WHEEL", "wait 5.8");
+		Do("enter Parking_Bay RL_WHEEL", "wait 2.5", "exit Parking_Bay RL_WHEEL", "enter Parking_Bay RL_WHEEL", "wait 4.9");
+		Assert.Equal("1", Get<Text>("Comp_ParkCount_TXT").text);
+		Assert.False(Get<Canvas>("LVL_Complete_Can").enabled);
+		Do("wait 1");
 		Assert.True(Get<Canvas>("LVL_Complete_Can").enabled);
+		Assert.Equal(0f, Get<Image>("Comp_FillBar").fillAmount);
+		Assert.Equal(1, Count(Log.ToString(), "Level... Completed...."));
 		Assert.Equal(3, Pref("LVL_COMPLETED"));
 	}
 
@@ -82,6 +91,13 @@ public class RuleTests : GameTest
 		Assert.Equal(0, Pref("Car_RESET_3TIME"));
 		Assert.False(Get<Canvas>("LVL_Failed_Can").enabled);
 		Do("tap RCCCanvas RESET_CAR", "wait 0.2");
+		Assert.True(Get<Canvas>("LVL_Failed_Can").enabled);
+		Do("tap SOUND Video_To_Countinue_Level");
+		Assert.False(Get<Canvas>("LVL_Failed_Can").enabled);
+		Do("tap RCCCanvas RESET_CAR", "wait 0.2");
+		Said();
+		Do("tap SOUND Video_To_Countinue_Level");
+		Assert.Equal("WatchVideo_BT is off\n", Said());
 		Assert.True(Get<Canvas>("LVL_Failed_Can").enabled);
 	}
 
