@@ -52,33 +52,33 @@ public class AdsManager1 : MonoBehaviour
 			interstitial.OnAdClosed += HandleInterStialAdClosed;
 			LoadVideo();
 
+			// The rewarded video's handlers are subscribed once, here, before its first load.
+			// Get singleton reward based video ad reference.
+			this.rewardBasedVideo = RewardBasedVideoAd.Instance;
+
+			// Called when an ad request has successfully loaded.
+			this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
+			// Called when an ad request failed to load.
+			this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
+			// Called when an ad is shown.
+			this.rewardBasedVideo.OnAdOpening += this.HandleRewardBasedVideoOpened;
+			// Called when the ad starts to play.
+			this.rewardBasedVideo.OnAdStarted += this.HandleRewardBasedVideoStarted;
+			// Called when the user should be rewarded for watching a video.
+			this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
+			// Called when the ad is closed.
+			this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
+			// Called when the ad click caused the user to leave the application.
+			this.rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
+
 			RequestRewardBasedVideo();
 	}
 
 	/// <summary>
-	/// Each call adds the handlers again to the shared RewardBasedVideoAd instance, so repeated
-	/// calls make every event fire its handler more than once.
+	/// Loads a rewarded video; its handlers were subscribed once, in Awake.
 	/// </summary>
 	public void RequestRewardBasedVideo()
 	{
-		// Get singleton reward based video ad reference.
-		this.rewardBasedVideo = RewardBasedVideoAd.Instance;
-
-		// Called when an ad request has successfully loaded.
-		this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
-		// Called when an ad request failed to load.
-		this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
-		// Called when an ad is shown.
-		this.rewardBasedVideo.OnAdOpening += this.HandleRewardBasedVideoOpened;
-		// Called when the ad starts to play.
-		this.rewardBasedVideo.OnAdStarted += this.HandleRewardBasedVideoStarted;
-		// Called when the user should be rewarded for watching a video.
-		this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
-		// Called when the ad is closed.
-		this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
-		// Called when the ad click caused the user to leave the application.
-		this.rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
-
 		string adUnitId;
 		adUnitId = rewardId;
 
@@ -187,12 +187,12 @@ public class AdsManager1 : MonoBehaviour
 		interstitial.LoadAd(request2);
 	}
 	/// <summary>
-	/// Reloads right away on failure with no delay or retry limit.
+	/// Reloads ten seconds after a failure, so an offline device does not ask again and again.
 	/// </summary>
 	public void HandleInterStialFailedToLoad(object sender, System.EventArgs args)
 	{
 		MonoBehaviour.print("HandleRewardBasedVideoLeftApplication event received");
-		LoadVideo();
+		Invoke("LoadVideo", 10f);
 	}
 	/// <summary>
 	/// An interstitial can be shown only once, so a new load starts as soon as it closes.

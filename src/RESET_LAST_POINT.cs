@@ -35,10 +35,12 @@ public class RESET_LAST_POINT : MonoBehaviour {
         }
 
 
-        // Destroying the particle makes the save effect and sound play only on the first pass.
+        // The particle goes, and is let go at once, so the save effect and sound play only on the
+        // first pass, however many colliders enter before it is gone.
         if (Save_Particle != null)
         {
             Destroy(Save_Particle, 0.2f);
+            Save_Particle = null;
             PlayArea.SavePointAnimationPlay = 1;
             GameObject go1 = GameObject.Find("SOUND");
             if (go1)

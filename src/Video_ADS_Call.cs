@@ -10,6 +10,11 @@ public class Video_ADS_Call : MonoBehaviour {
 	void Start () {
 		AdManager.RewardedAdCompleted += RewardedAdCompletedHandler;
 	}
+
+	// The event is static, so a destroyed copy lets go of it.
+	void OnDestroy () {
+		AdManager.RewardedAdCompleted -= RewardedAdCompletedHandler;
+	}
 	
 	/// <summary>
 	/// Runs for every completed rewarded ad but acts only while VIDEO_COMPLETE_CHECK is 1. Clearing

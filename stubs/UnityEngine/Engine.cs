@@ -157,8 +157,10 @@ namespace UnityEngine
 		{
 			if (!o)
 				return;
-			o.destroyed = true;
 			GameObject g = o as GameObject;
+			foreach (MonoBehaviour s in (ReferenceEquals(g, null) ? new[] { (Component)o } : g.components.ToArray()).OfType<MonoBehaviour>())
+				if (s.awoken) s.Call("OnDestroy", new object[0]);
+			o.destroyed = true;
 			if (!ReferenceEquals(g, null))
 			{
 				foreach (Component c in g.components)

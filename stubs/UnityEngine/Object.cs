@@ -176,6 +176,18 @@ namespace UnityEngine
 				if (ReferenceEquals(r.owner, this)) r.dead = true;
 		}
 
+		/// <summary>
+		/// Calls the method once time seconds of game time have passed; a coroutine here, so
+		/// StopAllCoroutines cancels it too.
+		/// </summary>
+		public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time)); }
+
+		IEnumerator Later(string methodName, float time)
+		{
+			yield return new WaitForSeconds(time);
+			Call(methodName, new object[0]);
+		}
+
 		public static void print(object message) { Debug.Log(message); }
 
 		internal bool Call(string method, object[] args)
