@@ -79,10 +79,7 @@ public class AdsManager1 : MonoBehaviour
 	/// </summary>
 	public void RequestRewardBasedVideo()
 	{
-		string adUnitId;
-		adUnitId = rewardId;
-
-		this.rewardBasedVideo.LoadAd(this.createAdRequest(), adUnitId);
+		this.rewardBasedVideo.LoadAd(this.createAdRequest(), rewardId);
 
 		Debug.Log("Relaoding Video...");
 	}
@@ -181,10 +178,8 @@ public class AdsManager1 : MonoBehaviour
 	/// </summary>
 	public void LoadVideo()
 	{
-		// Create an empty ad request.
-		var request2 = new AdRequest.Builder().Build();
-		// Load the interstitial with the request.
-		interstitial.LoadAd(request2);
+		// Load the interstitial with an empty ad request.
+		interstitial.LoadAd(createAdRequest());
 	}
 	/// <summary>
 	/// Reloads ten seconds after a failure, so an offline device does not ask again and again.

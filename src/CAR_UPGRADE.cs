@@ -80,8 +80,7 @@ public class CAR_UPGRADE : MonoBehaviour {
 		}
 
 		
-		int  Control_NO = PlayerPrefs.GetInt("CONTROL_NO");
-		ChangeController(Control_NO - 1);
+		ChangeController(PlayerPrefs.GetInt("CONTROL_NO") - 1);
 		
 	
 		

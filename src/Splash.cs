@@ -44,7 +44,7 @@ public class Splash : MonoBehaviour {
             PlayerPrefs.SetInt("DEFAULT_VALUES", 100);
 		}
 		AudioListener.volume = 1;
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         CheckSound_Music();
 		// LVL_BTN and Lock_Obj are paired by index, so Lock_Obj needs at least as many entries as
