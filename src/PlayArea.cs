@@ -435,10 +435,10 @@ public class PlayArea : MonoBehaviour {
                 carController.ResetCar_USER();
             }
         }
-        GameObject go1 = GameObject.Find("Gear");
-        if (go1)
+        GameObject gear = GameObject.Find("Gear");
+        if (gear)
         {
-            go1.GetComponent<RCC_UIDashboardButton>().Default_Gear_On_Reset();
+            gear.GetComponent<RCC_UIDashboardButton>().Default_Gear_On_Reset();
         }
 
         WatchVideo_BT.interactable = false;

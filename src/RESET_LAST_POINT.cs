@@ -42,10 +42,10 @@ public class RESET_LAST_POINT : MonoBehaviour {
             Destroy(Save_Particle, 0.2f);
             Save_Particle = null;
             PlayArea.SavePointAnimationPlay = 1;
-            GameObject go1 = GameObject.Find("SOUND");
-            if (go1)
+            GameObject sound = GameObject.Find("SOUND");
+            if (sound)
             {
-                go1.GetComponent<Sound_Manager>().PointCollect_Sound();
+                sound.GetComponent<Sound_Manager>().PointCollect_Sound();
             }
         }
 
@@ -58,10 +58,10 @@ public class RESET_LAST_POINT : MonoBehaviour {
             }
 
 
-            GameObject go1 = GameObject.Find("Change_Camera");
-            if (go1)
+            GameObject changeCamera = GameObject.Find("Change_Camera");
+            if (changeCamera)
             {
-                go1.GetComponent<UnityEngine.UI.Button>().interactable = false;
+                changeCamera.GetComponent<UnityEngine.UI.Button>().interactable = false;
             }
         }
 
@@ -74,10 +74,10 @@ public class RESET_LAST_POINT : MonoBehaviour {
                 FindObjectOfType<RCC_Camera>().ChangeCamera_Default();
             }
 
-            GameObject go1 = GameObject.Find("Change_Camera");
-            if (go1)
+            GameObject changeCamera = GameObject.Find("Change_Camera");
+            if (changeCamera)
             {
-                go1.GetComponent<UnityEngine.UI.Button>().interactable = true;
+                changeCamera.GetComponent<UnityEngine.UI.Button>().interactable = true;
             }
         }
     }

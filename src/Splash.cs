@@ -127,15 +127,15 @@ public class Splash : MonoBehaviour {
 			Music2.texture = Music_ON;
 			// Music is driven through Sound_Manager on the object named "SOUND". If that object is
 			// absent, the texture still changes but no music call is made.
-			GameObject g1 = GameObject.Find("SOUND");
-			if(g1) { g1.GetComponent<Sound_Manager>().BG_Play(); }
+			GameObject so = GameObject.Find("SOUND");
+			if(so) { so.GetComponent<Sound_Manager>().BG_Play(); }
 		}
         else
         {
 			Music.texture = Music_OFF;
 			Music2.texture = Music_OFF;
-			GameObject g1 = GameObject.Find("SOUND");
-			if(g1) { g1.GetComponent<Sound_Manager>().BG_Stop(); }
+			GameObject so = GameObject.Find("SOUND");
+			if(so) { so.GetComponent<Sound_Manager>().BG_Stop(); }
 		}
     }
 
@@ -168,16 +168,16 @@ public class Splash : MonoBehaviour {
 			PlayerPrefs.SetInt("MUSIC", 1);
             Music.texture = Music_OFF;
 			Music2.texture = Music_OFF;
-			GameObject g1 = GameObject.Find("SOUND");
-			if(g1) { g1.GetComponent<Sound_Manager>().BG_Stop(); }
+			GameObject so = GameObject.Find("SOUND");
+			if(so) { so.GetComponent<Sound_Manager>().BG_Stop(); }
 		}
         else
 		{
 			PlayerPrefs.SetInt("MUSIC", 0);
             Music.texture = Music_ON;
 			Music2.texture = Music_ON;
-			GameObject g1 = GameObject.Find("SOUND");
-			if(g1) { g1.GetComponent<Sound_Manager>().BG_Play(); }
+			GameObject so = GameObject.Find("SOUND");
+			if(so) { so.GetComponent<Sound_Manager>().BG_Play(); }
 		}
     }
 
@@ -220,22 +220,22 @@ public class Splash : MonoBehaviour {
 	public void BT_RateUS()
 	{
 		BT_Sound ();
-		GameObject g1 = GameObject.Find("SOUND");
-		if(g1) { g1.GetComponent<RateUS_Share>().User_RateUS_Click(); }
+		GameObject so = GameObject.Find("SOUND");
+		if(so) { so.GetComponent<RateUS_Share>().User_RateUS_Click(); }
     }
 	
 	public void BT_MoreGame()
 	{
 		BT_Sound ();
-		GameObject g1 = GameObject.Find("SOUND");
-		if(g1) { g1.GetComponent<RateUS_Share>().User_MoreGame_Click(); }
+		GameObject so = GameObject.Find("SOUND");
+		if(so) { so.GetComponent<RateUS_Share>().User_MoreGame_Click(); }
     }
 	
 	public void BT_Share()
 	{
 		BT_Sound ();
-		GameObject g1 = GameObject.Find("SOUND");
-		if(g1) { g1.GetComponent<RateUS_Share>().User_Share_TextURL(); }
+		GameObject so = GameObject.Find("SOUND");
+		if(so) { so.GetComponent<RateUS_Share>().User_Share_TextURL(); }
     }
 	
 	

@@ -35,14 +35,14 @@ public class Video_ADS_Call : MonoBehaviour {
 			else if(PlayerPrefs.GetFloat("WATCH_VIDEO_CALL") == 2)
 			{
 				PlayerPrefs.SetFloat("WATCH_VIDEO_CALL", 0);
-				GameObject g1 = GameObject.Find("RCCCanvas");
-                if (g1) { g1.GetComponent<PlayArea>().Watch_Video_Continue_Car(); }
+				GameObject canvas = GameObject.Find("RCCCanvas");
+                if (canvas) { canvas.GetComponent<PlayArea>().Watch_Video_Continue_Car(); }
             }
 			else if(PlayerPrefs.GetFloat("WATCH_VIDEO_CALL") == 3)
 			{
 				PlayerPrefs.SetFloat("WATCH_VIDEO_CALL", 0);
-				GameObject g1 = GameObject.Find("RCCCanvas");
-                if (g1) { g1.GetComponent<PlayArea>().BT_DoubleCash(); }           
+				GameObject canvas = GameObject.Find("RCCCanvas");
+                if (canvas) { canvas.GetComponent<PlayArea>().BT_DoubleCash(); }           
             }
 
 		}
