@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, in its order.
+/// One test for each thing that the game offers a player.
 /// </summary>
 public class JobTests : GameTest
 {
