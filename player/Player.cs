@@ -69,7 +69,7 @@ public static class Player
 	{
 		GameObject target = GameObject.Find(name);
 		Collider other = verb == "tap" ? null : UnityEngine.Object.FindObjectsOfType<Collider>().FirstOrDefault(c => c.gameObject.CompareTag(last));
-		GameObject button = verb == "tap" && Scenes.PressedThrough.ContainsKey(last) ? GameObject.Find(Scenes.PressedThrough[last]) : null;
+		GameObject button = verb == "tap" && Scenes.PressedThrough.TryGetValue(last, out string pressed) ? GameObject.Find(pressed) : null;
 		if (!target)
 			Console.WriteLine("no object named " + name);
 		else if (button && !button.GetComponent<Button>().interactable)

@@ -158,17 +158,16 @@ namespace UnityEngine
 			if (!o)
 				return;
 			GameObject g = o as GameObject;
-			foreach (MonoBehaviour s in (ReferenceEquals(g, null) ? new[] { (Component)o } : g.components.ToArray()).OfType<MonoBehaviour>())
+			Component[] parts = ReferenceEquals(g, null) ? new[] { (Component)o } : g.components.ToArray();
+			foreach (MonoBehaviour s in parts.OfType<MonoBehaviour>())
 				if (s.awoken) s.Call("OnDestroy", new object[0]);
 			o.destroyed = true;
+			foreach (Component c in parts)
+				c.destroyed = true;
 			if (!ReferenceEquals(g, null))
-			{
-				foreach (Component c in g.components)
-					c.destroyed = true;
 				objects.Remove(g);
-			}
 			else
-				((Component)o).gameObject.components.Remove((Component)o);
+				parts[0].gameObject.components.Remove(parts[0]);
 			scripts.RemoveAll(s => s.destroyed);
 		}
 	}
